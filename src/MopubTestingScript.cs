@@ -1,0 +1,69 @@
+using UnityEngine;
+
+/// <summary>
+/// Ad test harness. It turns on SDK logging and can create the banner on demand.
+/// </summary>
+public class MopubTestingScript : MonoBehaviour {
+
+   
+
+    // Use this for initialization
+    void Start()
+    {
+        MoPubAds.showLogs(true);
+
+    }
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void createBanner()
+    {
+        MoPubAds.initBanner(MoPubAds._bannerAdUnitId, MoPubAdPosition.TopLeft);
+    }
+    public void destroyBanner()
+    {
+
+    }
+
+    public void hideBanner(bool hide)
+    {
+
+    }
+
+  
+    #region LoadInterstialMethods
+    public void loadInterstitial(string adUnit)
+    {
+        // Any ad unit other than selection or game-over maps to the main menu location.
+        string loC = MoPubAds._locMainMenuScene;
+        if (adUnit.Equals(MoPubAds._interstitialOnSelectionId))
+        {
+            loC = MoPubAds._locSelectionScene;
+        }
+        else if (adUnit.Equals(MoPubAds._interstitialOnGpEndId))
+        {
+            loC = MoPubAds._locGameOver;
+        }
+    }
+    /// <summary>
+    /// This uses the same ad-unit-to-location mapping as loadInterstitial.
+    /// </summary>
+    public void showInterstitial(string adUnit)
+    {
+        string loC = MoPubAds._locMainMenuScene;
+        if (adUnit.Equals(MoPubAds._interstitialOnSelectionId))
+        {
+            loC = MoPubAds._locSelectionScene;
+        }
+        else if (adUnit.Equals(MoPubAds._interstitialOnGpEndId))
+        {
+            loC = MoPubAds._locGameOver;
+        }
+    }
+    #endregion
+
+
+}
