@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Ad test harness. It turns on SDK logging and can create the banner on demand.
+/// Ad test harness. It turns on SDK logging, and its buttons create, hide, show and destroy the
+/// banner and load and show interstitials.
 /// </summary>
 public class MopubTestingScript : MonoBehaviour {
 
@@ -25,12 +26,19 @@ public class MopubTestingScript : MonoBehaviour {
     }
     public void destroyBanner()
     {
-
+        MoPubAds.destroyBanner();
     }
 
     public void hideBanner(bool hide)
     {
-
+        if (hide)
+        {
+            MoPubAds.hideBanner();
+        }
+        else
+        {
+            MoPubAds.showBanner();
+        }
     }
 
   
@@ -47,6 +55,7 @@ public class MopubTestingScript : MonoBehaviour {
         {
             loC = MoPubAds._locGameOver;
         }
+        MoPubAds.loadAd(adUnit);
     }
     /// <summary>
     /// This uses the same ad-unit-to-location mapping as loadInterstitial.
@@ -62,6 +71,7 @@ public class MopubTestingScript : MonoBehaviour {
         {
             loC = MoPubAds._locGameOver;
         }
+        MoPubAds.showAd(adUnit);
     }
     #endregion
 
