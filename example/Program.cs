@@ -31,7 +31,7 @@ public static class Program {
                     Console.WriteLine("no such command, button or zone here: " + line);
                 }
             }
-            catch (Exception e) when (e is FormatException || e is ArgumentException)
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is InvalidCastException)
             {
                 Console.WriteLine("not a value for that: " + line);
             }
