@@ -45,7 +45,7 @@ public static class Program {
         switch (w[0])
         {
             case "wait" when w.Length == 2:
-                Run(float.Parse(w[1], CultureInfo.InvariantCulture), null);
+                Run(float.Parse(w[1], CultureInfo.InvariantCulture), Step, null, null);
                 return true;
             case "key" when w.Length == 2:
                 Engine.Frame(Step, w[1]);
@@ -59,7 +59,7 @@ public static class Program {
                 zone.SendMessage("OnTriggerEnter", player);
                 break;
             case "stay" when zone != null && w.Length == 3:
-                Run(float.Parse(w[2], CultureInfo.InvariantCulture), zone);
+                Run(float.Parse(w[2], CultureInfo.InvariantCulture), Step, zone, player);
                 return true;
             case "exit" when zone != null:
                 zone.SendMessage("OnTriggerExit", player);
@@ -71,15 +71,17 @@ public static class Program {
         return true;
     }
 
-    // Frames for the given seconds; with a zone, the player's collider stays in it through them.
-    static void Run(float seconds, GameObject zone)
+    /// <summary>
+    /// Frames of the given step for the given seconds; with a zone, the collider stays in it through them.
+    /// </summary>
+    public static void Run(float seconds, float step, GameObject zone, Collider other)
     {
-        for (int i = 0; i < Math.Round(seconds / Step) && !quit; i++)
+        for (int i = 0; i < Math.Round(seconds / step) && !quit; i++)
         {
-            Engine.Frame(Step);
+            Engine.Frame(step);
             if (zone != null)
             {
-                zone.SendMessage("OnTriggerStay", player);
+                zone.SendMessage("OnTriggerStay", other);
             }
         }
     }

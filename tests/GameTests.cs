@@ -37,17 +37,9 @@ public class GameTests {
         return GameObject.Find(holder).GetComponent<T>();
     }
 
-    // Frames for the given seconds; with a zone, the other collider stays in it through them.
     static void Run(float seconds, float step = 0.1f, GameObject zone = null, Collider other = null)
     {
-        for (int i = 0; i < Math.Round(seconds / step); i++)
-        {
-            Engine.Frame(step);
-            if (zone != null)
-            {
-                zone.SendMessage("OnTriggerStay", other);
-            }
-        }
+        Program.Run(seconds, step, zone, other);
     }
 
     static Collider Player()
