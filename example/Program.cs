@@ -51,8 +51,8 @@ public static class Program {
                 Engine.Frame(Step, w[1]);
                 return true;
             case "click" when handler != null:
-                Type type = handler.GetParameters().Length > 0 ? handler.GetParameters()[0].ParameterType : null;
-                object value = w.Length > 2 && type != null ? Convert.ChangeType(w[2], type, CultureInfo.InvariantCulture) : ButtonSound;
+                ParameterInfo[] parameters = handler.GetParameters();
+                object value = w.Length > 2 && parameters.Length > 0 ? Convert.ChangeType(w[2], parameters[0].ParameterType, CultureInfo.InvariantCulture) : ButtonSound;
                 buttons.gameObject.SendMessage(w[1], value);
                 break;
             case "enter" when zone != null:

@@ -216,11 +216,12 @@ public static class Debug {
     /// </summary>
     public static void Log(object message)
     {
-        if (message.ToString() != last)
+        string text = message.ToString();
+        if (text != last)
         {
-            Console.WriteLine(message);
+            Console.WriteLine(text);
         }
-        last = message.ToString();
+        last = text;
     }
 }
 
