@@ -74,16 +74,20 @@ public class Reached : MonoBehaviour {
         Arrow.target = nextPosition;
         nextPosition.gameObject.SetActive(true);
         itemPicked.gameObject.SetActive(true);
-        StartCoroutine(WaitForText(3));
+        // The image hides itself: this zone's own coroutines stop when it turns off below.
+        itemPicked.StartCoroutine(WaitForText(3));
         itemPicked.GetComponent<Animation>().Play();
         // Turning off this zone stops further trigger calls, so the pickup completes only once.
         gameObject.SetActive(false);
     }
     void OnTriggerExit(Collider other)
     {
-        // Leaving resets the countdown to 3 s, not to the starting 4 s.
-        Timing = 3f;
-        loadingBar.SetActive(false);
+        if (other.gameObject.tag == "Player")
+        {
+            // Leaving resets the countdown to 3 s, not to the starting 4 s.
+            Timing = 3f;
+            loadingBar.SetActive(false);
+        }
     }
     void BikeStart()
     {

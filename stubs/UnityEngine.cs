@@ -358,6 +358,6 @@ public class Text : Behaviour {
     public string text;
 }
 
-public class Image : Behaviour {
+public class Image : MonoBehaviour {
 }
 }

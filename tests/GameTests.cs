@@ -249,6 +249,8 @@ public class GameTests {
         Assert.True(pickup.itemPicked.gameObject.activeSelf);
         Assert.Contains("[animation] ItemPicked", Printed);
         Assert.False(zone.activeSelf);
+        Run(3.1f, 0.1f, null, null);
+        Assert.False(pickup.itemPicked.gameObject.activeSelf);
     }
 
     [Fact]
