@@ -48,8 +48,7 @@ public class TimeCounter : MonoBehaviour {
     }
     IEnumerator WaitTime(float waitTime)
     {
-        bool playStart = true;
-        (player.GetComponent("BikeControl") as BikeControl).enabled = playStart;
+        player.GetComponent<BikeControl>().enabled = true;
         yield return new WaitForSeconds(waitTime);
     }
 }

@@ -48,11 +48,6 @@ public class GameObject : Object {
         return components.OfType<T>().FirstOrDefault();
     }
 
-    public Component GetComponent(string type)
-    {
-        return components.Find(c => c.GetType().Name == type);
-    }
-
     /// <summary>
     /// Calls the named method, private ones too, on each script of an active object.
     /// </summary>
