@@ -17,12 +17,7 @@ public class TimeCounterGame : MonoBehaviour {
         // This must run before the split, because the text is parsed as "m:ss" and needs its
         // colon. A level outside 1 to 10 keeps the text set in the scene.
         SetLevelTime(PlayerPrefs.GetInt("LevelNo"));
-        string text = null;
-        string[] timeString = null;
-        char[] delimeter = new char[] { ':' };
-
-        text = timeText.text;
-        timeString = text.Split(delimeter);
+        string[] timeString = timeText.text.Split(':');
 
         minutesString = timeString[0];
         secondsString = timeString[1];
@@ -72,7 +67,7 @@ public class TimeCounterGame : MonoBehaviour {
     void SetLevelTime(int levelID)
     {
         // Limits are written as "m:ss". For example, level 1 gets 150 seconds.
-        switch (PlayerPrefs.GetInt("LevelNo"))
+        switch (levelID)
         {
             case 1:
                 timeText.text = "2:30";
