@@ -32,7 +32,7 @@ public class MainMenu : MonoBehaviour {
 		
 		// Level 10 is the last level, so the Next button is hidden.
 		if (PlayerPrefs.GetInt ("LevelNo") == 10) {
-			NextButton.gameObject.SetActive (false);
+			NextButton.SetActive (false);
 		}
 
 

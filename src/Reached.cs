@@ -43,7 +43,7 @@ public class Reached : MonoBehaviour {
     {
         if (!isPassed)
         {
-            loadingBar.gameObject.SetActive(true);
+            loadingBar.SetActive(true);
         }
         
     }
@@ -70,7 +70,7 @@ public class Reached : MonoBehaviour {
     }
     void objectiveReached()
     {
-        loadingBar.gameObject.SetActive(false);
+        loadingBar.SetActive(false);
         Arrow.target = nextPosition;
         nextPosition.gameObject.SetActive(true);
         itemPicked.gameObject.SetActive(true);

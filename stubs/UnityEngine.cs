@@ -29,7 +29,6 @@ public class GameObject : Object {
     }
 
     public bool activeSelf { get; private set; } = true;
-    public GameObject gameObject { get { return this; } }
 
     public void SetActive(bool value)
     {
