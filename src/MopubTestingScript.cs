@@ -42,18 +42,18 @@ public class MopubTestingScript : MonoBehaviour {
     }
 
   
-    #region LoadInterstialMethods
+    #region LoadInterstitialMethods
     public void loadInterstitial(string adUnit)
     {
         // Any ad unit other than selection or game-over maps to the main menu location.
-        string loC = MoPubAds._locMainMenuScene;
+        string location = MoPubAds._locMainMenuScene;
         if (adUnit.Equals(MoPubAds._interstitialOnSelectionId))
         {
-            loC = MoPubAds._locSelectionScene;
+            location = MoPubAds._locSelectionScene;
         }
         else if (adUnit.Equals(MoPubAds._interstitialOnGpEndId))
         {
-            loC = MoPubAds._locGameOver;
+            location = MoPubAds._locGameOver;
         }
         MoPubAds.loadAd(adUnit);
     }
@@ -62,14 +62,14 @@ public class MopubTestingScript : MonoBehaviour {
     /// </summary>
     public void showInterstitial(string adUnit)
     {
-        string loC = MoPubAds._locMainMenuScene;
+        string location = MoPubAds._locMainMenuScene;
         if (adUnit.Equals(MoPubAds._interstitialOnSelectionId))
         {
-            loC = MoPubAds._locSelectionScene;
+            location = MoPubAds._locSelectionScene;
         }
         else if (adUnit.Equals(MoPubAds._interstitialOnGpEndId))
         {
-            loC = MoPubAds._locGameOver;
+            location = MoPubAds._locGameOver;
         }
         MoPubAds.showAd(adUnit);
     }
